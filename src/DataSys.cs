@@ -129,7 +129,7 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		UnityEngine.PlayerPrefs.SetFloat("maxKyori", maxKyori);
 		UnityEngine.PlayerPrefs.SetString("loginTime", loginTime);
 		UnityEngine.PlayerPrefs.SetInt("coin", coin);
-		UnityEngine.PlayerPrefs.SetInt("lv", Dragon.lv);
+		UnityEngine.PlayerPrefs.SetInt("lv", Dragon.Level);
 		UnityEngine.PlayerPrefs.SetFloat("hunger", Dragon.hunger);
 		UnityEngine.PlayerPrefs.SetFloat("sleep", Dragon.sleep);
 		UnityEngine.PlayerPrefs.SetFloat("unko", Dragon.unko);
@@ -148,7 +148,7 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		maxKyori = UnityEngine.PlayerPrefs.GetFloat("maxKyori");
 		loginTime = UnityEngine.PlayerPrefs.GetString("loginTime");
 		coin = UnityEngine.PlayerPrefs.GetInt("coin");
-		Dragon.lv = UnityEngine.PlayerPrefs.GetInt("lv");
+		Dragon.Level = UnityEngine.PlayerPrefs.GetInt("lv");
 		Dragon.hunger = UnityEngine.PlayerPrefs.GetFloat("hunger");
 		Dragon.sleep = UnityEngine.PlayerPrefs.GetFloat("sleep");
 		Dragon.unko = UnityEngine.PlayerPrefs.GetFloat("unko");
@@ -274,9 +274,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 			UnityEngine.PlayerPrefs.SetInt("mon_equipWaza" + x, mon_equipWaza[x]);
 		}
 		for (int x = 0; x < clearboss.Length; x++) {
-			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_hp", clearboss[x].hp);
-			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_at", clearboss[x].at);
-			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_df", clearboss[x].df);
+			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_hp", clearboss[x].HitPoints);
+			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_at", clearboss[x].Attack);
+			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_df", clearboss[x].Defense);
 			UnityEngine.PlayerPrefs.SetInt("clearboss" + x + "_speed", clearboss[x].speed);
 		}
 		UnityEngine.PlayerPrefs.SetInt("Mon_SetCom", mon_setCom);
@@ -374,9 +374,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		mon_poisonCnt = UnityEngine.PlayerPrefs.GetInt("Mon_PoisonCnt");
 		mon_atRetFlg = UnityEngine.PlayerPrefs.GetInt("Mon_AtRetFlg");
 		for (int x = 0; x < clearboss.Length; x++) {
-			clearboss[x].hp = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_hp");
-			clearboss[x].at = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_at");
-			clearboss[x].df = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_df");
+			clearboss[x].HitPoints = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_hp");
+			clearboss[x].Attack = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_at");
+			clearboss[x].Defense = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_df");
 			clearboss[x].speed = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_speed");
 		}
 		MonsterId = UnityEngine.PlayerPrefs.GetInt("mon_ID");
@@ -501,9 +501,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 			data.Write(mon_equipWaza[x]);
 		}
 		for (int x = 0; x < clearboss.Length; x++) {
-			data.Write(clearboss[x].hp);
-			data.Write(clearboss[x].at);
-			data.Write(clearboss[x].df);
+			data.Write(clearboss[x].HitPoints);
+			data.Write(clearboss[x].Attack);
+			data.Write(clearboss[x].Defense);
 			data.Write(clearboss[x].speed);
 		}
 		data.Write(mon_setCom);
@@ -626,9 +626,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 				mon_equipWaza[x] = data.ReadInt32();
 			}
 			for (int x = 0; x < clearboss.Length; x++) {
-				clearboss[x].hp = data.ReadInt32();
-				clearboss[x].at = data.ReadInt32();
-				clearboss[x].df = data.ReadInt32();
+				clearboss[x].HitPoints = data.ReadInt32();
+				clearboss[x].Attack = data.ReadInt32();
+				clearboss[x].Defense = data.ReadInt32();
 				clearboss[x].speed = data.ReadInt32();
 			}
 			mon_setCom = data.ReadInt32();
