@@ -7,6 +7,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Example")]
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
