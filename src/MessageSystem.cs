@@ -492,22 +492,45 @@ public class MessageSystem : MonoBehaviour
 	
 	public virtual void PlayAudioClip(AudioClip clip, AudioClip clip2, Vector3 position, float volume, bool loop, bool type)
 	{
+		if (type)
+		{
+			AudioSource.PlayClipAtPoint(clip, position, volume);
+			return;
+		}
+		AudioSource musicSource = GetComponent(typeof(AudioSource)) as AudioSource;
+		musicSource.Stop();
+		musicSource.clip = clip2 ? clip2 : clip;
+		if (musicSource.clip)
+		{
+			musicSource.loop = loop;
+			musicSource.volume = volume;
+			musicSource.Play();
+		}
 	}
 	
 	public virtual void SoundFadeOut(AudioSource subSnd)
 	{
+		TweenVolume.Begin(subSnd.gameObject, 1f, 0f);
 	}
 	
 	public virtual void PlayEnvSE(string files)
 	{
+		nowEnvSE = files;
+		envSound.clip = ((AudioClip)Resources.Load(("Sound/" + files), typeof(AudioClip)));
+		envSound.loop = true;
+		envSound.Play();
 	}
 	
 	public virtual void FadeIn(float time)
 	{
+		objFadeIn.SetActive(true);
+		TweenAlpha.Begin(objFadeIn, time, 0f);
 	}
 	
 	public virtual void FadeOut(float time)
 	{
+		objFadeIn.SetActive(true);
+		TweenAlpha.Begin(objFadeIn, time, 1f);
 	}
 	
 	public virtual void MaskInOut()
@@ -524,10 +547,14 @@ public class MessageSystem : MonoBehaviour
 	
 	public virtual void WhiteIn(float time)
 	{
+		objWhiteIn.SetActive(true);
+		TweenAlpha.Begin(objWhiteIn, time, 0f);
 	}
 	
 	public virtual void WhiteOut(float time)
 	{
+		objWhiteIn.SetActive(true);
+		TweenAlpha.Begin(objWhiteIn, time, 1f);
 	}
 	
 	public virtual void Main()
