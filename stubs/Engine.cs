@@ -406,7 +406,7 @@ namespace UnityEngine
 			foreach (Component c in live.SelectMany(o => o.components.ToArray())) c.FixedStep();
 			if (pressed) pressed.SendMessage("OnMouseDrag");
 			MonoBehaviour[] behaviours = live.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
-			foreach (MonoBehaviour mb in behaviours.Where(Runs).ToArray())
+			foreach (MonoBehaviour mb in behaviours)
 			{
 				if (!mb.started && Runs(mb))
 				{
