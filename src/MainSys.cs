@@ -381,7 +381,7 @@ public class MainSys : MonoBehaviour {
 			}
 			if(Parts[Index].IndexOf("main") != -1){//mainが含まれているかの判定
 				Fields = (Parts[Index]).Split(new char[]{":"[0]});//mainが含まれている行を半角：で区切ります
-				Description = (Fields[1]).Substring(1,(Fields[1].Length -  1));//棟及び00を除いて格納
+				Description = (Fields[1]).Substring(1,(Fields[1].Length -  2));//棟及び00を除いて格納
 			}
 		}
 		print("最高気温:" + MaxTemp + "  最低気温:" + MinTemp + "天気:" + Description);//最高気温は"max"、最低気温は"min"、天気は"kyo"に格納

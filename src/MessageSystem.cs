@@ -518,6 +518,7 @@ public class MessageSystem : MonoBehaviour
 		nowEnvSE = files;
 		envSound.clip = ((AudioClip)Resources.Load(("Sound/" + files), typeof(AudioClip)));
 		envSound.loop = true;
+		TweenVolume.Begin(envSound.gameObject, 0f, 1f);
 		envSound.Play();
 	}
 	

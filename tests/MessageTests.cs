@@ -75,4 +75,13 @@ public class MessageTests : SceneTest
 		Assert.Equal("A5_04109", Get<AudioSource>("One shot audio").clip.name);
 		Assert.False(music.isPlaying);
 	}
+
+	[Fact]
+	public void EnvSeAfterAFadedOutOneIsHeardAgain()
+	{
+		Script("[evSE:A5_04109]", "[evSE:null]", "[yield:2]", "[evSE:A5_04109]");
+		Do("wait 2.2");
+		AudioSource env = Get<AudioSource>("EnvSound");
+		Assert.Equal((true, 1f), (env.isPlaying, env.volume));
+	}
 }

@@ -37,7 +37,7 @@ public class WeatherTests : SceneTest
 				.OrderBy(p => Math.Pow(F(p[1]) - 35.681382, 2) + Math.Pow(F(p[2]) - 139.766084, 2)).First();
 			Assert.Equal(F(near[4]), F(m.Groups[1].Value), 0.1f);
 			Assert.Equal(F(near[3]), F(m.Groups[2].Value), 0.1f);
-			Assert.StartsWith(near[5], m.Groups[3].Value);
+			Assert.Equal(near[5], m.Groups[3].Value);
 		}
 		finally
 		{
