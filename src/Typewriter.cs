@@ -34,8 +34,6 @@ public class Typewriter : MonoBehaviour {
 	}
 
 	public virtual void clearText () {
-		fullText = "";
-		shown = 0;
-		GetComponent<UILabel>().text = "";
+		refreshText("");
 	}
 }
