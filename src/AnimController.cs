@@ -22,10 +22,12 @@ public class AnimController : MonoBehaviour {
 				myDragonAnm.CrossFade("idle", 0.5f);
 				break;
 			case 1:
+				StopAllCoroutines();
 				StartCoroutine(LookAtFade());
 				myDragonAnm.CrossFade("hima_akubi", 0.5f);
 				break;
 			case 2:
+				StopAllCoroutines();
 				headLook.effect = 0;
 				// Leave SleepStart running; jump straight to Sleep_now only from other states.
 				if(!nowState.IsName("SleepStart")){
@@ -33,6 +35,7 @@ public class AnimController : MonoBehaviour {
 				}
 				break;
 			case 3:
+				StopAllCoroutines();
 				StartCoroutine(LookAtFade());
 				myDragonAnm.CrossFade("SleepStart", 0.5f);
 				break;
@@ -69,12 +72,12 @@ public class AnimController : MonoBehaviour {
 	public virtual IEnumerator LookAtFade() {
 		if(headLook.effect > 0.5f){
 			while(headLook.effect>0){
-				headLook.effect = headLook.effect - 0.1f;
+				headLook.effect = Mathf.Clamp01(headLook.effect - 0.1f);
 				yield return new WaitForSeconds(0.015f);
 			}
 		}else{
 			while(headLook.effect<1){
-				headLook.effect = headLook.effect + 0.1f;
+				headLook.effect = Mathf.Clamp01(headLook.effect + 0.1f);
 				yield return new WaitForSeconds(0.015f);
 			}
 		}

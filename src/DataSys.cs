@@ -562,7 +562,7 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		if (!System.IO.File.Exists(UnityEngine.Application.persistentDataPath + "/" + fileName + ".dat")) {
 			return true;
 		} else {
-			System.IO.FileStream file = new System.IO.FileStream(UnityEngine.Application.persistentDataPath + "/" + fileName + ".dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
+			using System.IO.FileStream file = new System.IO.FileStream(UnityEngine.Application.persistentDataPath + "/" + fileName + ".dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
 			System.IO.BinaryReader data = new System.IO.BinaryReader(file);
 			version = data.ReadInt32();
 			setMode = data.ReadInt32();

@@ -62,7 +62,7 @@ public class MainSys : MonoBehaviour {
 		if(sec < 3600)//PC起動時の３６００秒以下のチェック
 			KoryuAI(sec);
 		else{
-			for(;i < sec;i+= 3600)KoryuAI(3600);
+			for(;i < sec;i+= 3600)KoryuAI(Mathf.Min(3600, sec - i));
 		}
 		BG_Change();
 		data.loginTime = System.DateTime.Now.ToString();
@@ -218,8 +218,8 @@ public class MainSys : MonoBehaviour {
 				ballLetsGo = 0;
 			}else{
 				agent.SetDestination(atPoint.position);
-				if (myDragonTrans.rotation == Quaternion.LookRotation(atPoint.position))print("aaaa");
-				myDragonTrans.rotation = Quaternion.Slerp(myDragonTrans.rotation, Quaternion.LookRotation(atPoint.position), Time.time * 0.001f);
+				if (myDragonTrans.rotation == Quaternion.LookRotation(atPoint.position - myDragonTrans.position))print("aaaa");
+				myDragonTrans.rotation = Quaternion.Slerp(myDragonTrans.rotation, Quaternion.LookRotation(atPoint.position - myDragonTrans.position), Time.time * 0.001f);
 				returnVal = 10;
 			}
 		}

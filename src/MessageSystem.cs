@@ -207,6 +207,7 @@ public class MessageSystem : MonoBehaviour
 				else
 				{
 					homeMusic = nowMusic;
+					music = ((AudioClip)Resources.Load(("Music/" + nowMusic), typeof(AudioClip)));
 					PlayAudioClip(music, nowMusic2, transform.position, 1, true, false);
 					msgCnt++;
 				}
@@ -426,38 +427,44 @@ public class MessageSystem : MonoBehaviour
 				}
 				if (s.IndexOf("word") != -1)
 				{
+					hikakusuruCnt = 0;
 					while (true)
 					{
-						hikakusuruCnt = s.IndexOf("word");
+						hikakusuruCnt = s.IndexOf("word", hikakusuruCnt);
 						if (-1 == hikakusuruCnt)
 						{
 							break;
 						}
 						s = ((s.Substring(0, hikakusuruCnt) + data.word) + s.Substring((hikakusuruCnt + 4), s.Length - (hikakusuruCnt + 4)));
+						hikakusuruCnt += data.word.Length;
 					}
 				}
 				if (s.IndexOf("you") != -1)
 				{
+					hikakusuruCnt = 0;
 					while (true)
 					{
-						hikakusuruCnt = s.IndexOf("you");
+						hikakusuruCnt = s.IndexOf("you", hikakusuruCnt);
 						if (-1 == hikakusuruCnt)
 						{
 							break;
 						}
 						s = ((s.Substring(0, hikakusuruCnt) + data.yourName) + s.Substring((hikakusuruCnt + 3), s.Length - (hikakusuruCnt + 3)));
+						hikakusuruCnt += data.yourName.Length;
 					}
 				}
 				if (s.IndexOf("dragonName") != -1)
 				{
+					hikakusuruCnt = 0;
 					while (true)
 					{
-						hikakusuruCnt = s.IndexOf("dragonName");
+						hikakusuruCnt = s.IndexOf("dragonName", hikakusuruCnt);
 						if (-1 == hikakusuruCnt)
 						{
 							break;
 						}
 						s = ((s.Substring(0, hikakusuruCnt) + data.dragonName) + s.Substring((hikakusuruCnt + 10), s.Length - (hikakusuruCnt + 10)));
+						hikakusuruCnt += data.dragonName.Length;
 					}
 				}
 				if (s.IndexOf("yobi") != -1)

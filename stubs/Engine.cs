@@ -211,6 +211,11 @@ namespace UnityEngine
 		{
 			Player.StartCoroutine(this, routine);
 		}
+
+		public void StopAllCoroutines()
+		{
+			Player.StopCoroutines(this);
+		}
 	}
 
 	public sealed class Transform : Component
@@ -446,6 +451,12 @@ namespace UnityEngine
 		{
 			Routine r = new Routine { owner = owner, body = body };
 			if (Step(r)) routines.Add(r);
+		}
+
+		// A stopped routine loses its owner and is dropped on the next pass.
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			foreach (Routine r in routines) if (r.owner == owner) r.owner = null;
 		}
 
 		static bool Step(Routine r)

@@ -185,6 +185,11 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
+		public static int Min(int a, int b)
+		{
+			return Math.Min(a, b);
+		}
+
 		public static float Clamp01(float value)
 		{
 			return value < 0 ? 0 : value > 1 ? 1 : value;

@@ -19,7 +19,7 @@ public class GameTests : SceneTest
 		Start();
 		Assert.Equal("120", Get<UILabel>("CoinLabel").text);
 		Assert.Equal("最大距離:147cm", Get<UILabel>("KyoriMaxLabel").text);
-		Assert.Equal(3 * 0.416f * 60, data.Dragon.hunger, 1);
+		Assert.Equal(2.5f * 0.416f * 60, data.Dragon.hunger, 1);
 	}
 
 	[Fact]

@@ -44,6 +44,14 @@ public class MessageTests : SceneTest
 	}
 
 	[Fact]
+	public void NamesHoldingTheirOwnMarksAreFilledInOnce()
+	{
+		Script("[yourName=youko]", "[dragonName=dragonNameJr]", "[word=wordy]", "you「dragonName、word」");
+		Do("wait 0.2", Click);
+		Assert.Equal("youko「dragonNameJr、wordy」", Get<UILabel>("MsgWindow").text);
+	}
+
+	[Fact]
 	public void YieldHoldsForItsSeconds()
 	{
 		Script("[yield:1]", "A");
@@ -74,6 +82,15 @@ public class MessageTests : SceneTest
 		Do("wait 0.04");
 		Assert.Equal("A5_04109", Get<AudioSource>("One shot audio").clip.name);
 		Assert.False(music.isPlaying);
+	}
+
+	[Fact]
+	public void MusicLoopsTheNamedTrack()
+	{
+		Script("[music:A5_04109]");
+		Do("wait 0.04");
+		AudioSource music = Get<AudioSource>("GameController");
+		Assert.Equal(("A5_04109", true, true), (music.clip?.name, music.isPlaying, music.loop));
 	}
 
 	[Fact]
