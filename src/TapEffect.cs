@@ -14,7 +14,7 @@ public class TapEffect : UnityEngine.MonoBehaviour
     {
         // Touch input takes precedence: while any finger is down the mouse branch is skipped, and
         // only the first touch's Began phase spawns an effect.
-        if ((float)UnityEngine.Input.touchCount != 0)
+        if (UnityEngine.Input.touchCount != 0)
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
@@ -22,14 +22,14 @@ public class TapEffect : UnityEngine.MonoBehaviour
                 TapEffect.StartTouchY = UnityEngine.Input.mousePosition.y;
                 // Needs a Camera on this object; ScreenDepth is the distance in front of it, 1 by
                 // default, where the effect appears.
-                UnityEngine.Object.Instantiate((UnityEngine.Object)this.puniCon, ((UnityEngine.Component)this).GetComponent<UnityEngine.Camera>().ScreenToWorldPoint(new UnityEngine.Vector3(TapEffect.StartTouchX, TapEffect.StartTouchY, this.ScreenDepth)), UnityEngine.Quaternion.identity);
+                Instantiate(this.puniCon, GetComponent<UnityEngine.Camera>().ScreenToWorldPoint(new UnityEngine.Vector3(TapEffect.StartTouchX, TapEffect.StartTouchY, this.ScreenDepth)), UnityEngine.Quaternion.identity);
             }
         }
         else if (UnityEngine.Input.GetMouseButtonDown(0))
         {
             TapEffect.StartTouchX = UnityEngine.Input.mousePosition.x;
             TapEffect.StartTouchY = UnityEngine.Input.mousePosition.y;
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.puniCon, ((UnityEngine.Component)this).GetComponent<UnityEngine.Camera>().ScreenToWorldPoint(new UnityEngine.Vector3(TapEffect.StartTouchX, TapEffect.StartTouchY, this.ScreenDepth)), UnityEngine.Quaternion.identity);
+            Instantiate(this.puniCon, GetComponent<UnityEngine.Camera>().ScreenToWorldPoint(new UnityEngine.Vector3(TapEffect.StartTouchX, TapEffect.StartTouchY, this.ScreenDepth)), UnityEngine.Quaternion.identity);
         }
     }
 
