@@ -39,11 +39,11 @@ public class MainSys : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 		int i = 0;
-		pivot = ((Transform)(GameObject.Find("Pivot").GetComponent(typeof(Transform))));
-		atPoint = ((Transform)(GameObject.Find("AtPoint").GetComponent(typeof(Transform))));
-		mainCam = ((Transform)((Camera.main).GetComponent(typeof(Transform))));
-		anm = (((AnimController)GetComponent(typeof(AnimController)) as AnimController));
-		data = (((DataSys)GetComponent(typeof(DataSys)) as DataSys));
+		pivot = GameObject.Find("Pivot").transform;
+		atPoint = GameObject.Find("AtPoint").transform;
+		mainCam = Camera.main.transform;
+		anm = GetComponent<AnimController>();
+		data = GetComponent<DataSys>();
 		objMainMenu.SetActive(false);
 		data.Load(); //データ読み込み
 		data.Dragon.sleep = 20;
@@ -181,7 +181,7 @@ public class MainSys : MonoBehaviour {
 	public virtual int KoryuAsobu () {
 		int returnVal = 0;
 		float PtoRyu = 0;//パイプとドラゴンの距離
-		Transform parent = null;
+		Transform ball = null;
 		PtoRyu = Vector3.Distance (myDragonTrans.position , atPoint.position);
 		if (ballLetsGo != 0) {
 			if (ballLetsGo == 1 && PtoRyu <= 0.4f) { //ボール見つけた
@@ -189,10 +189,10 @@ public class MainSys : MonoBehaviour {
 					getObj.GetComponent<Rigidbody>().useGravity = false;//Rigidbodyを一旦フリーズさせる
 					getObj.GetComponent<Rigidbody>().Sleep();//Rigidbodyを一旦フリーズさせる
 					getObj.GetComponent<Collider>().enabled = false;
-					parent = ((Transform)(getObj.GetComponent(typeof(Transform))));
-					parent.parent = myDragonMouth;
-					parent.localPosition = new Vector3(0.15f,0,-0.1f);
-					parent.localRotation = Quaternion.identity;
+					ball = getObj.transform;
+					ball.parent = myDragonMouth;
+					ball.localPosition = new Vector3(0.15f,0,-0.1f);
+					ball.localRotation = Quaternion.identity;
 				}
 				atPoint.parent = null;
 				atPoint.localPosition = new Vector3(0,0,0);
@@ -212,8 +212,8 @@ public class MainSys : MonoBehaviour {
 					getObj.GetComponent<Rigidbody>().useGravity = true;
 					getObj.GetComponent<Rigidbody>().WakeUp();
 					getObj.GetComponent<Collider>().enabled = true;
-					parent = ((Transform)(getObj.GetComponent(typeof(Transform))));
-					parent.parent = null;
+					ball = getObj.transform;
+					ball.parent = null;
 				}
 				ballLetsGo = 0;
 			}else{
@@ -227,16 +227,14 @@ public class MainSys : MonoBehaviour {
 	}
 	
 	public virtual void ItemListMake () {
-		var makeObj = null as GameObject;//createオブジェクト確保用
+		GameObject makeObj = null;//createオブジェクト確保用
 		byte saveX = 0;//createオブジェクトの表示X座標用
 		byte saveY = 0;//createオブジェクトの表示Y座標用
-		int ite = 0;
 		for(int i =0;i < data.item.Length;i++){
 			print(i);
 				makeObj = NGUITools.AddChild(itemListObj, itemObj);//リストの下に以下のオブジェクトをセット
-		((Transform)(makeObj.GetComponent(typeof(Transform)))).localPosition = new Vector3(saveX*100-150,-saveY*120,0);//itemパネル初期座標
-		((ItemNumber)(makeObj.GetComponent(typeof(ItemNumber)))).itemNumber = ite;//リスト内部で判定を行うため
-		ite++;//リスト内部で判定を行うため
+		makeObj.transform.localPosition = new Vector3(saveX*100-150,-saveY*120,0);//itemパネル初期座標
+		makeObj.GetComponent<ItemNumber>().itemNumber = i;//リスト内部で判定を行うため
 			
 			
 			saveX +=1;
@@ -282,8 +280,7 @@ public class MainSys : MonoBehaviour {
 	}
 	
 	public virtual void ScreenRoll () {
-		var TBScript = null as TBDragOrbit;//取得用スクリプト確保用
-		TBScript = ((TBDragOrbit)((Camera.main).GetComponent(typeof(TBDragOrbit))));//カメラから取得
+		TBDragOrbit TBScript = Camera.main.GetComponent<TBDragOrbit>();//カメラから取得
 		if(data.env.screenLock != 0){
 		TBScript.yawSensitivity = 0;
 		TBScript.pitchSensitivity = 0;
@@ -297,11 +294,11 @@ public class MainSys : MonoBehaviour {
 	//天気取得
 	public virtual int[] Kion () {
 		var rnd = 0;
-		var sa = 0;
-		int th = 0;
+		var tenki = 0;
+		int kion = 0;
 		string[] temp = null; //輪切りされた文字列を格納する配列
 		string[] temp2 = null; //輪切りされた文字列を格納する配列
-		var todayText = null as string;
+		string todayText = null;
 		//月、日、時、気温などなど、それぞれの配列に入れます
 		int[] kionTable = {9,10,13,18,23,25,30,33,27,21,16,12};//各月気温表
 		int[] kionTable2 = {0,1,5,10,15,19,22,24,21,15,10,4};//各月気温表２
@@ -311,76 +308,76 @@ public class MainSys : MonoBehaviour {
 		int time = 0;//時
 		//輪切り処理
 		todayText = System.DateTime.Now.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
-		temp = todayText.Split(new []{"/"[0]});//スラッシュ（／）で輪切り処理
+		temp = todayText.Split('/');//スラッシュ（／）で輪切り処理
 		month = UnityScript.Lang.UnityBuiltins.parseInt(temp[0]);//月を数値で取得
 		date = UnityScript.Lang.UnityBuiltins.parseInt(temp[1]);//日を数値で取得
-		temp = todayText.Split(new []{" "[0]});//半角スペースで輪切り処理
+		temp = todayText.Split(' ');//半角スペースで輪切り処理
 			if(temp[2]=="PM")time = 12;//時計の処理上この点が必要らしい
-		temp2 = (temp[1]).Split(new char[]{":"[0]});//さらにコロン（：）で輪切り処理
+		temp2 = temp[1].Split(':');//さらにコロン（：）で輪切り処理
 		time += UnityScript.Lang.UnityBuiltins.parseInt(temp2[0]) % 12;
 		rnd = Random.Range(0,100);//０～１００までの乱数をはじく
 		//天気の乱数と天気表を比べ、どのランクの天気かを判定
 		if(tenkiTable[month - 1] < rnd){
 			//晴れ【falseなので晴れと判定】の際の気温計算用の数値０（晴れの際の気温計算時に０指定の措置済み）
-			sa = 0;
+			tenki = 0;
 		}else{
 			//雨or曇り【trueなので曇り又は雨判定】
-			sa = 2;
+			tenki = 2;
 		}
 		if(Random.Range(0,3)==0){
 			//１／３の確立で曇り判定に変更
-			sa = 1;
+			tenki = 1;
 		}
 		
 		//割り出し範囲
 		rnd = Mathf.Abs(kionTable[month -1] - kionTable2[month - 1]);
 		//14時との差分を割り出し、そこから特定の時間の気温を割り出す
-		th = (int)(kionTable[month -1] - (Mathf.Abs(14 - time) * (rnd/12f)));
+		kion = (int)(kionTable[month -1] - (Mathf.Abs(14 - time) * (rnd/12f)));
 		//天気による補正処理
-		if(sa == 2){
+		if(tenki == 2){
 			//雨判定
 			//気温から5度下げる
-			th -= 5;
+			kion -= 5;
 		}
-		if(sa == 1){
+		if(tenki == 1){
 			//曇り判定
 			//気温から2度下げる
-			th -= 2;
+			kion -= 2;
 		}
-		var kion_txt = null as string; //天気文字列評価用
-		if(sa == 0){
-			kion_txt = "晴";
-		}else if(sa == 1){
-			kion_txt = "曇";	
+		string tenki_txt = null; //天気文字列評価用
+		if(tenki == 0){
+			tenki_txt = "晴";
+		}else if(tenki == 1){
+			tenki_txt = "曇";	
 		}else{
-			kion_txt = "雨";		
+			tenki_txt = "雨";		
 		}
-		print(month + "月" + date + "日" + time + "時" + "天気:" + kion_txt + "  " + th + "℃");
-		int[] ret = new int[]{month,date,time,sa,th};
+		print(month + "月" + date + "日" + time + "時" + "天気:" + tenki_txt + "  " + kion + "℃");
+		int[] ret = new int[]{month,date,time,tenki,kion};
 		return ret;
 	}
 	public virtual System.Collections.IEnumerator WWWGetKion () {
 		//現在の日本の天気取得
-		var Description = null as string;//一時的にjson内部情報を格納するStringオブジェクト確保
+		string Description = null;//一時的にjson内部情報を格納するStringオブジェクト確保
 		var MinTemp = 0f;//天気格納用float
 		var MaxTemp = 0f;//天気格納用float
-		var Parts = null as string[];//一次受け用配列
-		var Fields = null as string[];//一次受け用配列
+		string[] Parts = null;//一次受け用配列
+		string[] Fields = null;//一次受け用配列
 		var Request = new WWW("http://api.openweathermap.org/data/2.5/forecast/daily?lat=35.681382&lon=139.766084&mode=json&cnt=1");//www関数」で定義の上指定URLからjson情報を取得
 		yield return Request;
 		if(Request ==null)yield break;//guardJs警告回避
-		Parts = (Request.text).Split(new char[]{","[0]});//jsonを半角コンマで区切ります
+		Parts = Request.text.Split(',');//jsonを半角コンマで区切ります
 		for(int Index = 0; Parts.Length > Index; Index ++ ) {
 			if(Parts[Index].IndexOf("min") != -1){//minが含まれているかの判定
-				Fields = (Parts[Index]).Split(new char[]{":"[0]});//半角：で区切ります
+				Fields = Parts[Index].Split(':');//半角：で区切ります
 				MinTemp = UnityScript.Lang.UnityBuiltins.parseFloat((Fields[1]).Substring(0,(Fields[1].Length -  1))) - 273.15f;//絶対温度を摂氏に変換
 			}
 			if(Parts[Index].IndexOf("max") != -1){//maxが含まれているかの判定
-				Fields = (Parts[Index]).Split(new char[]{":"[0]});//半角：で区切ります
+				Fields = Parts[Index].Split(':');//半角：で区切ります
 				MaxTemp = UnityScript.Lang.UnityBuiltins.parseFloat((Fields[1]).Substring(0,(Fields[1].Length -  1))) - 273.15f;//絶対温度を摂氏に変換
 			}
 			if(Parts[Index].IndexOf("main") != -1){//mainが含まれているかの判定
-				Fields = (Parts[Index]).Split(new char[]{":"[0]});//mainが含まれている行を半角：で区切ります
+				Fields = Parts[Index].Split(':');//mainが含まれている行を半角：で区切ります
 				Description = (Fields[1]).Substring(1,(Fields[1].Length -  2));//棟及び00を除いて格納
 			}
 		}
