@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 using UnityScript.Lang;
 
 [Serializable]
@@ -44,8 +43,8 @@ public class MessageSystem : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		data = GetComponent(typeof(DataSys)) as DataSys;
-		TextAsset originalText = ((TextAsset)(Instantiate(Resources.Load("Document/MainMsg", typeof(TextAsset)) as TextAsset)));
+		data = GetComponent<DataSys>();
+		TextAsset originalText = (TextAsset)Instantiate(Resources.Load("Document/MainMsg", typeof(TextAsset)));
 		orignalText = originalText.text.Split(new char[]{';'});
 		setText = orignalText;
 		data.storyFlg = 0;
@@ -253,17 +252,17 @@ public class MessageSystem : MonoBehaviour
 			{
 				se = ((AudioClip)Resources.Load("Sound/A5_04109", typeof(AudioClip)));
 				PlayAudioClip(se, null, transform.position, 1, false, true);
-				(objIventCamera.GetComponent(typeof(Animation)) as Animation).Play("damage_yure");
+				objIventCamera.GetComponent<Animation>().Play("damage_yure");
 				msgCnt++;
 			}
 			else if (s.IndexOf("[yureloop]") != -1)
 			{
-				(objIventCamera.GetComponent(typeof(Animation)) as Animation).Play("Long_yure");
+				objIventCamera.GetComponent<Animation>().Play("Long_yure");
 				msgCnt++;
 			}
 			else if (s.IndexOf("[yurestop]") != -1)
 			{
-				(objIventCamera.GetComponent(typeof(Animation)) as Animation).Stop();
+				objIventCamera.GetComponent<Animation>().Stop();
 				msgCnt++;
 			}
 			else if (s.IndexOf("[fadeIn:") != -1)
@@ -394,17 +393,17 @@ public class MessageSystem : MonoBehaviour
 			}
 			else if (s.IndexOf("[sleep:false") != -1)
 			{
-				Screen.sleepTimeout = 0 - 1;
+				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				msgCnt++;
 			}
 			else if (s.IndexOf("[sleep:true") != -1)
 			{
-				Screen.sleepTimeout = 0 - 2;
+				Screen.sleepTimeout = SleepTimeout.SystemSetting;
 				msgCnt++;
 			}
 			else if (s.IndexOf("[window:shake") != -1)
 			{
-				(objMsgWindow.GetComponent(typeof(Animation)) as Animation).Play("msgWindow_yure");
+				objMsgWindow.GetComponent<Animation>().Play("msgWindow_yure");
 				msgCnt++;
 			}
 			else if (s.IndexOf("//") != -1)
@@ -489,9 +488,7 @@ public class MessageSystem : MonoBehaviour
 	
 	public virtual void OnClick_MsgButton()
 	{
-		bool flg;
-		flg = msgType.compText();
-		if (flg == true)
+		if (msgType.compText())
 		{
 			iventWait = false;
 		}
@@ -504,7 +501,7 @@ public class MessageSystem : MonoBehaviour
 			AudioSource.PlayClipAtPoint(clip, position, volume);
 			return;
 		}
-		AudioSource musicSource = GetComponent(typeof(AudioSource)) as AudioSource;
+		AudioSource musicSource = GetComponent<AudioSource>();
 		musicSource.Stop();
 		musicSource.clip = clip2 ? clip2 : clip;
 		if (musicSource.clip)
@@ -563,10 +560,6 @@ public class MessageSystem : MonoBehaviour
 	{
 		objWhiteIn.SetActive(true);
 		TweenAlpha.Begin(objWhiteIn, time, 1f);
-	}
-	
-	public virtual void Main()
-	{
 	}
 	
 }

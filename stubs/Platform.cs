@@ -46,6 +46,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1, SystemSetting = -2;
+	}
+
 	public static class RenderSettings
 	{
 		public static bool fog;
