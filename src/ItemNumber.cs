@@ -5,12 +5,12 @@ public class ItemNumber : MonoBehaviour {
 	public int itemNumber;
 
 	public static GameObject mainObject;
-	public static MainSys mainJs;
+	public static MainSys mainSys;
 
 	// Use this for initialization
 	public virtual void Start () {
 		mainObject = GameObject.Find("GameController");
-		mainJs = ((MainSys)(mainObject.GetComponent("MainSys")));
+		mainSys = mainObject.GetComponent<MainSys>();
 	}
 	
 	public virtual void ItemUse () {

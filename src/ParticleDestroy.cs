@@ -13,8 +13,4 @@ public class ParticleDestroy : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

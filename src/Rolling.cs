@@ -14,7 +14,7 @@ public class Rolling : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		roll = gameObject.GetComponent(typeof(Transform)) as Transform;
+		roll = transform;
 	}
 	
 	public virtual void Update()
@@ -26,16 +26,12 @@ public class Rolling : MonoBehaviour
 		else
 		{
 			x += 0.01f;
-			if (!(x <= 20))
+			if (x > 20)
 			{
 				x = 20;
 			}
 		}
 		roll.Rotate((Time.deltaTime * x), 0, 0);
-	}
-	
-	public virtual void Main()
-	{
 	}
 	
 }

@@ -29,8 +29,4 @@ public class ScreenSaver : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

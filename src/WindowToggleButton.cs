@@ -29,8 +29,4 @@ public class WindowToggleButton : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }
