@@ -222,12 +222,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		UnityEngine.PlayerPrefs.SetInt("LoveFlg", loveFlg);
 		UnityEngine.PlayerPrefs.SetInt("StoryFlg", storyFlg);
 		UnityEngine.PlayerPrefs.SetInt("OldstoryFlg", oldstoryFlg);
-		string yourNameTemp = System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(yourName));
-		UnityEngine.PlayerPrefs.SetString("YourName", yourNameTemp);
-		string dragonNameTemp = System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(dragonName));
-		UnityEngine.PlayerPrefs.SetString("DragonName", dragonNameTemp);
-		string wordTemp = System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(word));
-		UnityEngine.PlayerPrefs.SetString("Word", wordTemp);
+		UnityEngine.PlayerPrefs.SetString("YourName", System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(yourName)));
+		UnityEngine.PlayerPrefs.SetString("DragonName", System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(dragonName)));
+		UnityEngine.PlayerPrefs.SetString("Word", System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(word)));
 		UnityEngine.PlayerPrefs.SetInt("Love", love);
 		UnityEngine.PlayerPrefs.SetInt("Sex", Sex);
 		UnityEngine.PlayerPrefs.SetInt("Hp", hp);
@@ -257,9 +254,8 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		UnityEngine.PlayerPrefs.SetInt("JumpCnt", jumpCnt);
 		UnityEngine.PlayerPrefs.SetInt("PoisonCnt", poisonCnt);
 		UnityEngine.PlayerPrefs.SetInt("AtRetFlg", AttackReturnFlag);
-		string mon_nameTemp = System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(mon_name));
 		UnityEngine.PlayerPrefs.SetInt("mon_ID", MonsterId);
-		UnityEngine.PlayerPrefs.SetString("mon_name", mon_nameTemp);
+		UnityEngine.PlayerPrefs.SetString("mon_name", System.Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(mon_name)));
 		UnityEngine.PlayerPrefs.SetInt("mon_hp", MonsterHp);
 		UnityEngine.PlayerPrefs.SetInt("mon_hpMax", mon_hpMax);
 		UnityEngine.PlayerPrefs.SetInt("mon_mp", MonsterMana);
@@ -337,12 +333,9 @@ public class DataSys : UnityEngine.MonoBehaviour {
 		loveFlg = UnityEngine.PlayerPrefs.GetInt("LoveFlg");
 		storyFlg = UnityEngine.PlayerPrefs.GetInt("StoryFlg");
 		oldstoryFlg = UnityEngine.PlayerPrefs.GetInt("OldstoryFlg");
-		string yourNameTemp = UnityEngine.PlayerPrefs.GetString("YourName");
-		yourName = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(yourNameTemp));
-		string dragonNameTemp = UnityEngine.PlayerPrefs.GetString("DragonName");
-		dragonName = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(dragonNameTemp));
-		string wordTemp = UnityEngine.PlayerPrefs.GetString("Word");
-		word = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(wordTemp));
+		yourName = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(UnityEngine.PlayerPrefs.GetString("YourName")));
+		dragonName = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(UnityEngine.PlayerPrefs.GetString("DragonName")));
+		word = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(UnityEngine.PlayerPrefs.GetString("Word")));
 		love = UnityEngine.PlayerPrefs.GetInt("Love");
 		Sex = UnityEngine.PlayerPrefs.GetInt("Sex");
 		hp = UnityEngine.PlayerPrefs.GetInt("Hp");
@@ -380,8 +373,7 @@ public class DataSys : UnityEngine.MonoBehaviour {
 			clearboss[x].speed = UnityEngine.PlayerPrefs.GetInt("clearboss" + x + "_speed");
 		}
 		MonsterId = UnityEngine.PlayerPrefs.GetInt("mon_ID");
-		string mon_nameTemp = UnityEngine.PlayerPrefs.GetString("mon_name");
-		mon_name = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(mon_nameTemp));
+		mon_name = System.Text.Encoding.Unicode.GetString(System.Convert.FromBase64String(UnityEngine.PlayerPrefs.GetString("mon_name")));
 		MonsterHp = UnityEngine.PlayerPrefs.GetInt("mon_hp");
 		mon_hpMax = UnityEngine.PlayerPrefs.GetInt("mon_hpMax");
 		MonsterMana = UnityEngine.PlayerPrefs.GetInt("mon_mp");
