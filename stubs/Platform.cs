@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's platform side (UnityEngine.dll): Input (set by the host), Screen, Camera,
+// Stand-in for the Unity engine's platform side (UnityEngine.dll): Input (set by the host), Screen with its SleepTimeout values, Camera,
 // RenderSettings, Application, PlayerPrefs (a readable text file), Resources (files beside the program)
 // and WWW (a real HTTP GET).
 using System;
